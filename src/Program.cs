@@ -32,15 +32,15 @@ namespace SelroTia
                 // The backup name is built from day of year, hour, minute and second, with no zero
                 // padding. For example, day 45 at 14:07:09 gives
                 // "...\45\_\14\_\7\_\9WebPageOpen.dll".
-                System.IO.File.Copy(@"WebPageOpen.dll", @"dirbckp\bckup\WebPageOpen.dll\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
+                Copy(@"WebPageOpen.dll", @"dirbckp\bckup\WebPageOpen.dll\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
                 Console.WriteLine("--TWMXB--      copy Midania WebMakeX.exe");
-                System.IO.File.Copy(@"Midania WebMakeX.exe", @"dirbckp\bckup\Midania WebMakeX.exe\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
+                Copy(@"Midania WebMakeX.exe", @"dirbckp\bckup\Midania WebMakeX.exe\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
                 Console.WriteLine("--TWMXB--      copy \\resources\\button\\button1clk.png");
-                System.IO.File.Copy(@"\resources\button\button1clk.png", @"dirbckp\bckup\resources\button\button1clk.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
+                Copy(@"\resources\button\button1clk.png", @"dirbckp\bckup\resources\button\button1clk.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
                 Console.WriteLine("--TWMXB--      copy \\resources\\button\\button1hlt.png");
-                System.IO.File.Copy(@"\resources\button\button1hlt.png", @"dirbckp\bckup\resources\button\button1hlt.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
+                Copy(@"\resources\button\button1hlt.png", @"dirbckp\bckup\resources\button\button1hlt.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
                 Console.WriteLine("--TWMXB--      copy \\resources\\button\\idle.png");
-                System.IO.File.Copy(@"\resources\button\idle.png", @"dirbckp\bckup\resources\button\idle.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
+                Copy(@"\resources\button\idle.png", @"dirbckp\bckup\resources\button\idle.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
 
                 // The deletes come only after all five copies. A copy that throws ends the program
                 // before anything is deleted.
@@ -124,6 +124,13 @@ namespace SelroTia
             // finish.
             System.Threading.Thread.Sleep(5000);
             Console.ReadKey();
+        }
+
+        // Creates the backup's dated folder, which nothing else creates, then copies to it.
+        static void Copy(string source, string destination)
+        {
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(destination));
+            System.IO.File.Copy(source, destination);
         }
     }
 }

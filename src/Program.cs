@@ -36,20 +36,20 @@ namespace SelroTia
                 Console.WriteLine("--TWMXB--      copy Midania WebMakeX.exe");
                 Copy(@"Midania WebMakeX.exe", @"dirbckp\bckup\Midania WebMakeX.exe\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
                 Console.WriteLine("--TWMXB--      copy \\resources\\button\\button1clk.png");
-                Copy(@"\resources\button\button1clk.png", @"dirbckp\bckup\resources\button\button1clk.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
+                Copy(@"resources\button\button1clk.png", @"dirbckp\bckup\resources\button\button1clk.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
                 Console.WriteLine("--TWMXB--      copy \\resources\\button\\button1hlt.png");
-                Copy(@"\resources\button\button1hlt.png", @"dirbckp\bckup\resources\button\button1hlt.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
+                Copy(@"resources\button\button1hlt.png", @"dirbckp\bckup\resources\button\button1hlt.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
                 Console.WriteLine("--TWMXB--      copy \\resources\\button\\idle.png");
-                Copy(@"\resources\button\idle.png", @"dirbckp\bckup\resources\button\idle.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
+                Copy(@"resources\button\idle.png", @"dirbckp\bckup\resources\button\idle.png\" + System.DateTime.Now.DayOfYear + @"\_\" + System.DateTime.Now.Hour + @"\_\" + System.DateTime.Now.Minute + @"\_\" + System.DateTime.Now.Second + @"WebPageOpen.dll");
 
                 // The deletes come only after all five copies. A copy that throws ends the program
                 // before anything is deleted.
                 Console.WriteLine("--TWMXB--      delete \\resources\\button\\idle.png");
-                System.IO.File.Delete(@"\resources\button\idle.png");
+                System.IO.File.Delete(@"resources\button\idle.png");
                 Console.WriteLine("--TWMXB--      delete \\resources\\button\\button1hlt.png");
-                System.IO.File.Delete(@"\resources\button\button1hlt.png");
+                System.IO.File.Delete(@"resources\button\button1hlt.png");
                 Console.WriteLine("--TWMXB--      delete \\resources\\button\\button1clk.png");
-                System.IO.File.Delete(@"\resources\button\button1clk.png");
+                System.IO.File.Delete(@"resources\button\button1clk.png");
                 Console.WriteLine("--TWMXB--      delete Midania WebMakeX.exe");
                 System.IO.File.Delete(@"Midania WebMakeX.exe");
                 Console.WriteLine("--TWMXB--      delete WebPageOpen.dll");
@@ -70,7 +70,7 @@ namespace SelroTia
             {
                 Console.WriteLine("--TWMXB--FCH--      Executable \"Midania WebMakeX.exe\" found!");
                 Console.WriteLine("--TWMXB--FCH--      Checking resources...");
-                // Unlike the reset block, these checks use paths relative to the working
+                // Like the reset block, these checks use paths relative to the working
                 // directory.
                 if (System.IO.File.Exists(@"resources\button\button1clk.png"))
                 {

@@ -1,12 +1,9 @@
-using System;
 using System.IO;
 using Xunit;
 
 namespace SelroTia.Tests
 {
-    // Both tests write the reset's images at /resources/button/ (the drive root on Windows) and
-    // remove them afterwards, so they stay in one class and don't run at once.
-    public class ResetTests : IDisposable
+    public class ResetTests
     {
         // Each file holds its own name, so a backup shows which file it was copied from.
         static readonly string[] Files = { "WebPageOpen.dll", "Midania WebMakeX.exe", "resources/button/button1clk.png", "resources/button/button1hlt.png", "resources/button/idle.png" };
@@ -14,12 +11,15 @@ namespace SelroTia.Tests
 
         public ResetTests()
         {
-            Directory.CreateDirectory("/resources/button");
+            Directory.CreateDirectory(Path.Combine(folder, "resources/button"));
+            // Mono maps a relative backslash path when copying but not when deleting, so each image
+            // also stands under the very name that Program deletes.
             foreach (string file in Files)
-                File.WriteAllText(Path.Combine(file.StartsWith("resources") ? "/" : folder, file), file);
+            {
+                File.WriteAllText(Path.Combine(folder, file), file);
+                File.WriteAllText(Path.Combine(folder, file.Replace('/', '\\')), file);
+            }
         }
-
-        public void Dispose() => Directory.Delete("/resources", true);
 
         [Fact]
         public void DelextBacksUpAndDeletesThenLoadersRestore()
@@ -35,7 +35,7 @@ namespace SelroTia.Tests
                 Assert.Matches(@"/\d+/_/\d+/_/\d+/_/\d+WebPageOpen\.dll$", backup);
                 Assert.Equal(file, File.ReadAllText(backup));
             }
-            Assert.Empty(Directory.GetFiles("/resources/button"));
+            Assert.Empty(Directory.GetFiles(folder, "resources*"));
             foreach (string file in new[] { "Midania WebMakeX.exe", "WebPageOpen.dll" })
                 Assert.Equal(File.ReadAllBytes(Run.Server + file), File.ReadAllBytes(Path.Combine(folder, file)));
         }
@@ -45,7 +45,7 @@ namespace SelroTia.Tests
         {
             // As with the images in CheckTests, the marker stands under the very name that Program checks.
             File.WriteAllText(Path.Combine(folder, @"data\set\reinstall\update\ignore_exists_delete_exists"), "");
-            File.Delete("/resources/button/idle.png");
+            File.Delete(Path.Combine(folder, "resources/button/idle.png"));
 
             var (output, exitCode) = Run.Program(folder);
 

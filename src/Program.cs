@@ -111,14 +111,13 @@ namespace SelroTia
                 // When the executable is missing, the images are not checked at all, and the
                 // loader is asked only for index3 and possibly index4.
                 System.Diagnostics.Process.Start("loader.exe", "index3");
-                // WebPageOpen.dll is checked only on this branch. A missing DLL goes unnoticed
-                // when the executable exists.
-                if (!System.IO.File.Exists(@"WebPageOpen.dll"))
-                {
-                    Console.WriteLine("--TWMXB--FCH--      WebPageOpen.dll not found!!!");
-                    System.Diagnostics.Process.Start("loader.exe", "index4");
-                }
 
+            }
+            // WebPageOpen.dll is checked whether or not the executable was found.
+            if (!System.IO.File.Exists(@"WebPageOpen.dll"))
+            {
+                Console.WriteLine("--TWMXB--FCH--      WebPageOpen.dll not found!!!");
+                System.Diagnostics.Process.Start("loader.exe", "index4");
             }
             // The console stays open until a key is pressed, even after the started loaders
             // finish.

@@ -22,7 +22,7 @@ namespace SelroTia.Tests
         }
 
         [Fact]
-        public void PresentExecutableGetsOnlyItsMissingImages()
+        public void PresentExecutableGetsOnlyItsMissingFiles()
         {
             string folder = Run.Folder();
             File.WriteAllText(Path.Combine(folder, "Midania WebMakeX.exe"), "own executable");
@@ -37,9 +37,9 @@ namespace SelroTia.Tests
             Assert.Contains("Image \"\\resources\\button\\idle.png\" not found!", output);
             Assert.Equal("own image", File.ReadAllText(Path.Combine(folder, @"resources\button\button1clk.png")));
             Assert.False(File.Exists(Path.Combine(folder, "resources/button/button1clk.png")));
-            foreach (string file in new[] { "resources/button/button1hlt.png", "resources/button/idle.png" })
+            Assert.Contains("WebPageOpen.dll not found!!!", output);
+            foreach (string file in new[] { "resources/button/button1hlt.png", "resources/button/idle.png", "WebPageOpen.dll" })
                 Assert.Equal(File.ReadAllBytes(Run.Server + file), File.ReadAllBytes(Path.Combine(folder, file)));
-            Assert.False(File.Exists(Path.Combine(folder, "WebPageOpen.dll")));
         }
     }
 }
